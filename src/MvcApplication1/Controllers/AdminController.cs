@@ -1,0 +1,134 @@
+using System.Web;
+using System.Web.Mvc;
+using MvcApplication1.Models;
+
+namespace MvcApplication1.Controllers
+{
+    public class AdminController : Controller
+    {
+        IAccountRepository u;
+        CRCDBEntities db = new CRCDBEntities();
+
+        public AdminController(IAccountRepository ar)
+        {
+            u = ar;
+        }
+   
+        public JsonResult checkUserName()
+        {
+            string username = Request["username"];
+            bool status = u.checkUsername(username);   
+            return Json(status,JsonRequestBehavior.AllowGet);
+        }        
+        public ActionResult adminhomepage()
+        {
+            if (Session["user"] != null && Session["user"].Equals("admin"))
+            {
+                return View();
+            }
+            else
+            {
+                return RedirectToAction("guest_index", "Guest");
+            }
+        }
+        public ActionResult  Index()
+        {
+            return View();
+        }
+
+        [HttpPost]
+        public ActionResult confirmcreate(User u1)
+        {
+            if (ModelState.IsValid)
+            {
+                u.create_Account(u1.username, u1.password, u1.fname, u1.lname, u1.email, u1.RID);
+                return RedirectToAction("adminhomepage");
+            }
+            return RedirectToAction("index");
+        }
+
+        public ActionResult deleteaccount()
+        {
+            return View();
+        }
+
+        [HttpPost]
+        public ActionResult confirmdelete()
+        {
+            string username = Request["username"];
+            bool status = u.delete_Account(username);
+            if (status)
+            {
+                return RedirectToAction("adminhomepage");
+            }
+            else
+            {
+                return RedirectToAction("deleteaccount");
+            }
+        }
+
+        public ActionResult searchaccount()
+        {
+            return View();
+        }
+
+        [HttpPost]
+        public string searchconfirm()
+        {
+
+            string display = "fail";
+            string username = Request["username"];
+            display = u.search_Account(username);
+            return display;
+        }
+
+
+        public ActionResult updateaccount()
+        {
+
+            return View(u.return_List());
+        }
+
+        public ActionResult updateconfirm(int id)
+        {
+            User x = u.update_Confirm(id);
+            return View(x);
+        }
+
+        public ActionResult updatefinal(int id)
+        {
+            User u1 = new User();
+
+
+
+            string role = Request["role"];
+            string a = Request["username"];
+            string b = Request["password"];
+            string c = Request["fname"];
+            string d = Request["lname"];
+            string e = Request["email"];
+            if (role.ToLower().Equals("teacher"))
+            {
+                u1.RID = 2;
+            }
+            else if (role.ToLower().Equals("student"))
+            {
+                u1.RID = 3;
+            }
+            u1.Id = id;
+            u1.username = a;
+            u1.password = b;
+            u1.fname = c;
+            u1.lname = d;
+            u1.email = e;
+           
+            u.update_Account(u1);
+            return RedirectToAction("updateaccount");
+        }
+
+        public ActionResult viewaccount()
+        {
+            return View(u.return_List());
+        }
+    }
+}
