@@ -34,7 +34,7 @@ namespace MvcApplication1.Controllers
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
                     HttpPostedFileBase file = Request.Files[i];
-                    file.SaveAs(Server.MapPath("~\\Files\\" + Path.GetFileName(file.FileName)));
+                    file.SaveAs(Server.MapPath("~/Files/" + Path.GetFileName(file.FileName)));
                 }
             }
             catch
