@@ -9,7 +9,7 @@ if ! su postgres -c "psql -lqt" | grep -qw crcdb; then
     su postgres -c "psql -c \"CREATE ROLE crc LOGIN PASSWORD 'crc'\" -c 'CREATE DATABASE crcdb OWNER crc'"
     PGPASSWORD=crc psql -q -h localhost -U crc crcdb -f "$site/App_Data/CRCDB.sql"
 fi
-pkill -f fastcgi-mono-server4 || true
+while pkill -f fastcgi-mono-server4; do sleep 1; done
 nohup fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:9000 > /tmp/crc-fastcgi.log 2>&1 &
 cat > /tmp/crc-nginx.conf <<CONF
 pid /tmp/crc-nginx.pid;
@@ -29,7 +29,7 @@ http {
     }
 }
 CONF
-nginx -c /tmp/crc-nginx.conf -s stop 2> /dev/null || true
-nginx -c /tmp/crc-nginx.conf
+nginx -c /tmp/crc-nginx.conf -s reload 2> /dev/null || nginx -c /tmp/crc-nginx.conf
 # the first request starts the application
-until curl -sf -o /dev/null http://localhost:8080/Guest/guest_index; do sleep 1; done
+for i in {1..60}; do curl -sf -o /dev/null http://localhost:8080/Guest/guest_index && exit; sleep 1; done
+exit 1
