@@ -20,6 +20,8 @@ http {
     server {
         listen 127.0.0.1:8080;
         root $site;
+        # uploads are sent as they are, never run
+        location /Files/ {}
         location / {
             include /etc/nginx/fastcgi_params;
             fastcgi_param PATH_INFO "";

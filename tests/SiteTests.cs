@@ -12,6 +12,16 @@ namespace MvcApplication1.Tests
     {
         readonly HttpClient client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new Uri("http://localhost:8080/") };
 
+        public SiteTests()
+        {
+            Admin();
+        }
+
+        void Admin()
+        {
+            Post("Home/validation", "username=admin&password=admin");
+        }
+
         HttpResponseMessage Get(string url)
         {
             return client.GetAsync(url).Result;
@@ -37,9 +47,10 @@ namespace MvcApplication1.Tests
             return "u" + Guid.NewGuid().ToString("N").Substring(0, 12);
         }
 
-        // an account made through the admin's create form, with the password pw; its user name
+        // an account made through the admin's create form, with the password pw, leaving the admin logged in; its user name
         string Create(int rid)
         {
+            Admin();
             var name = NewName();
             Assert.Equal("/Admin/adminhomepage", Location(Post("Admin/confirmcreate", $"username={name}&password=pw&fname=Ann&lname=LEE&email=A@B.ORG&RID={rid}")));
             return name;
@@ -124,6 +135,9 @@ namespace MvcApplication1.Tests
         {
             Assert.Contains("/Admin/confirmdelete", Text(Get("Admin/deleteaccount")));
             var name = Create(3);
+            Get("Guest/guest_index");
+            Assert.Equal("/Guest/guest_index", Location(Post("Admin/confirmdelete", "username=" + name)));
+            Admin();
             Assert.Equal("/Admin/adminhomepage", Location(Post("Admin/confirmdelete", "username=" + name)));
             Assert.Equal("/Admin/deleteaccount", Location(Post("Admin/confirmdelete", "username=" + name)));
         }
@@ -134,6 +148,9 @@ namespace MvcApplication1.Tests
             Assert.Contains("/Admin/searchconfirm", Text(Get("Admin/searchaccount")));
             Assert.Contains("Role:  [admin]", Search("admin"));
             Assert.Equal("[Record not Found]", Search(NewName()));
+            var name = NewName();
+            Post("Admin/confirmcreate", $"username={name}&password=pw&fname=a<1&lname=Lee&email=a@b.org&RID=3");
+            Assert.Contains("First name:  [a&lt;1]", Search(name));
         }
 
         [Fact]
@@ -145,6 +162,10 @@ namespace MvcApplication1.Tests
             var form = $"username={name}&password=pw&fname=BOB&lname=Ray&email=X@Y.ORG&role=teacher";
             Assert.Equal("/Admin/updateaccount", Location(Post("Admin/updatefinal/" + id, form)));
             Assert.Equal($"User1:  [{name}] <br/> First name:  [bob]  <br/>Last name:  [ray]  <br/>Email:  [x@y.org]<br/>  Role:  [teacher]", Search(name));
+            // a form without a role makes the account a teacher
+            Post("Admin/updatefinal/" + id, form.Replace("role=teacher", "role=student"));
+            Assert.Equal("/Admin/updateaccount", Location(Post("Admin/updatefinal/" + id, form.Replace("&role=teacher", ""))));
+            Assert.Contains("Role:  [teacher]", Search(name));
         }
 
         [Fact]
@@ -157,15 +178,22 @@ namespace MvcApplication1.Tests
         }
 
         [Fact]
-        public void TeacherUpload_SavesEachFileUnderFiles()
+        public void TeacherUpload_SavesEachFileUnderFilesForATeacherOnly()
         {
             var names = new[] { NewName() + ".txt", NewName() + ".txt" };
-            var form = new MultipartFormDataContent();
-            foreach (var name in names)
+            Func<HttpResponseMessage> upload = () =>
             {
-                form.Add(new StringContent(name), "files", name);
-            }
-            Assert.Equal("/Teacher", Location(client.PostAsync("Teacher/upload", form).Result));
+                var form = new MultipartFormDataContent();
+                foreach (var name in names)
+                {
+                    form.Add(new StringContent(name), "files", name);
+                }
+                return client.PostAsync("Teacher/upload", form).Result;
+            };
+            Assert.Equal("/Guest/guest_index", Location(upload()));
+            Assert.Equal(HttpStatusCode.NotFound, Get("Files/" + names[0]).StatusCode);
+            Post("Home/validation", $"username={Create(2)}&password=pw");
+            Assert.Equal("/Teacher", Location(upload()));
             foreach (var name in names)
             {
                 Assert.Equal(name, Text(Get("Files/" + name)));

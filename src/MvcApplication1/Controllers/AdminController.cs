@@ -13,6 +13,15 @@ namespace MvcApplication1.Controllers
         {
             u = ar;
         }
+
+        // every admin action is for the admin alone, anyone else goes to the guest page
+        protected override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            if (Session["user"] == null || !Session["user"].Equals("admin"))
+            {
+                filterContext.Result = RedirectToAction("guest_index", "Guest");
+            }
+        }
    
         public JsonResult checkUserName()
         {
@@ -101,7 +110,7 @@ namespace MvcApplication1.Controllers
 
 
 
-            string role = Request["role"];
+            string role = Request["role"] ?? "";
             string a = Request["username"];
             string b = Request["password"];
             string c = Request["fname"];
@@ -114,6 +123,10 @@ namespace MvcApplication1.Controllers
             else if (role.ToLower().Equals("student"))
             {
                 u1.RID = 3;
+            }
+            else
+            {
+                u1.RID = 2;
             }
             u1.Id = id;
             u1.username = a;

@@ -29,6 +29,10 @@ namespace MvcApplication1.Controllers
         [HttpPost]
         public ActionResult upload()
         {
+            if (Session["user"] == null || !Session["user"].Equals("teacher"))
+            {
+                return RedirectToAction("guest_index", "Guest");
+            }
             try
             {
                 for (int i = 0; i < Request.Files.Count; i++)

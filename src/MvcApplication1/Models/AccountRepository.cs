@@ -157,7 +157,7 @@ namespace MvcApplication1.Models
             try
             {
                 User t = db.Users.SingleOrDefault(x => x.username.Equals(s));
-                u = "User1:  [" + t.username + "] <br/> First name:  [" + t.fname + "]  <br/>Last name:  [" + t.lname + "]  <br/>Email:  [" + t.email + "]<br/>  Role:  [" + t.Role.name + "]";
+                u = "User1:  [" + HttpUtility.HtmlEncode(t.username) + "] <br/> First name:  [" + HttpUtility.HtmlEncode(t.fname) + "]  <br/>Last name:  [" + HttpUtility.HtmlEncode(t.lname) + "]  <br/>Email:  [" + HttpUtility.HtmlEncode(t.email) + "]<br/>  Role:  [" + t.Role.name + "]";
             }
             catch
             {
