@@ -84,10 +84,8 @@ namespace MvcApplication1.Controllers
         [HttpPost]
         public string searchconfirm()
         {
-
-            string display = "fail";
             string username = Request["username"];
-            display = u.search_Account(username);
+            string display = u.search_Account(username);
             return display;
         }
 
@@ -111,11 +109,6 @@ namespace MvcApplication1.Controllers
 
 
             string role = Request["role"] ?? "";
-            string a = Request["username"];
-            string b = Request["password"];
-            string c = Request["fname"];
-            string d = Request["lname"];
-            string e = Request["email"];
             if (role.ToLower().Equals("teacher"))
             {
                 u1.RID = 2;
@@ -129,11 +122,11 @@ namespace MvcApplication1.Controllers
                 u1.RID = 2;
             }
             u1.Id = id;
-            u1.username = a;
-            u1.password = b;
-            u1.fname = c;
-            u1.lname = d;
-            u1.email = e;
+            u1.username = Request["username"];
+            u1.password = Request["password"];
+            u1.fname = Request["fname"];
+            u1.lname = Request["lname"];
+            u1.email = Request["email"];
            
             u.update_Account(u1);
             return RedirectToAction("updateaccount");

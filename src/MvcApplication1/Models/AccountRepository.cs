@@ -52,7 +52,7 @@ namespace MvcApplication1.Models
         public string validate(string uname, string pass)
         {
           
-            User u = new User();
+            User u;
             String message = "Invalid Username or password.";
 
             try {
@@ -153,7 +153,7 @@ namespace MvcApplication1.Models
 
         public string search_Account(string s)
         {
-            string u = "fail";
+            string u;
             try
             {
                 User t = db.Users.SingleOrDefault(x => x.username.Equals(s));
@@ -173,9 +173,7 @@ namespace MvcApplication1.Models
 
         public List<User> return_List()
         {
-            List<User> i = new List<User>();
-            i = db.Users.ToList();
-            return i;
+            return db.Users.ToList();
          
         }
 
