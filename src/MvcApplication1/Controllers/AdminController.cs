@@ -6,12 +6,12 @@ namespace MvcApplication1.Controllers
 {
     public class AdminController : Controller
     {
-        IAccountRepository u;
+        IAccountRepository repository;
         CRCDBEntities db = new CRCDBEntities();
 
         public AdminController(IAccountRepository ar)
         {
-            u = ar;
+            repository = ar;
         }
 
         // every admin action is for the admin alone, anyone else goes to the guest page
@@ -26,7 +26,7 @@ namespace MvcApplication1.Controllers
         public JsonResult checkUserName()
         {
             string username = Request["username"];
-            bool status = u.checkUsername(username);   
+            bool status = repository.checkUsername(username);   
             return Json(status,JsonRequestBehavior.AllowGet);
         }        
         public ActionResult adminhomepage()
@@ -50,7 +50,7 @@ namespace MvcApplication1.Controllers
         {
             if (ModelState.IsValid)
             {
-                u.create_Account(u1.username, u1.password, u1.fname, u1.lname, u1.email, u1.RID);
+                repository.create_Account(u1.username, u1.password, u1.fname, u1.lname, u1.email, u1.RID);
                 return RedirectToAction("adminhomepage");
             }
             return RedirectToAction("index");
@@ -65,7 +65,7 @@ namespace MvcApplication1.Controllers
         public ActionResult confirmdelete()
         {
             string username = Request["username"];
-            bool status = u.delete_Account(username);
+            bool status = repository.delete_Account(username);
             if (status)
             {
                 return RedirectToAction("adminhomepage");
@@ -85,7 +85,7 @@ namespace MvcApplication1.Controllers
         public string searchconfirm()
         {
             string username = Request["username"];
-            string display = u.search_Account(username);
+            string display = repository.search_Account(username);
             return display;
         }
 
@@ -93,12 +93,12 @@ namespace MvcApplication1.Controllers
         public ActionResult updateaccount()
         {
 
-            return View(u.return_List());
+            return View(repository.return_List());
         }
 
         public ActionResult updateconfirm(int id)
         {
-            User x = u.update_Confirm(id);
+            User x = repository.update_Confirm(id);
             return View(x);
         }
 
@@ -128,13 +128,13 @@ namespace MvcApplication1.Controllers
             u1.lname = Request["lname"];
             u1.email = Request["email"];
            
-            u.update_Account(u1);
+            repository.update_Account(u1);
             return RedirectToAction("updateaccount");
         }
 
         public ActionResult viewaccount()
         {
-            return View(u.return_List());
+            return View(repository.return_List());
         }
     }
 }

@@ -8,7 +8,7 @@ namespace MvcApplication1.Controllers
     public class HomeController : Controller
     {
         // the general repostitory
-        IAccountRepository u;
+        IAccountRepository repository;
         CRCDBEntities db = new CRCDBEntities();
 
         //
@@ -21,7 +21,7 @@ namespace MvcApplication1.Controllers
 
         public HomeController(IAccountRepository acc)
         { 
-            u = acc;
+            repository = acc;
         }
         public ActionResult Index()
         {
@@ -45,7 +45,7 @@ namespace MvcApplication1.Controllers
             string username = Request["username"];
             string pass = Request["password"];
 
-            string t = u.validate(username, pass);
+            string t = repository.validate(username, pass);
 
             Session["user"] = t;
 

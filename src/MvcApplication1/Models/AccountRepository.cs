@@ -124,11 +124,11 @@ namespace MvcApplication1.Models
         // find user by their username, then once the user is located the user is removed from the databse
         // make sure for try catch for error checking, if return false then it failed
 
-        public bool delete_Account(string s)
+        public bool delete_Account(string uname)
         {
             try
             {
-                User use = db.Users.SingleOrDefault(x => x.username.Equals(s));
+                User use = db.Users.SingleOrDefault(x => x.username.Equals(uname));
                 if (use != null)
                 {
                     db.Users.Remove(use);
@@ -151,20 +151,20 @@ namespace MvcApplication1.Models
         //
 
 
-        public string search_Account(string s)
+        public string search_Account(string uname)
         {
-            string u;
+            string display;
             try
             {
-                User t = db.Users.SingleOrDefault(x => x.username.Equals(s));
-                u = "User1:  [" + HttpUtility.HtmlEncode(t.username) + "] <br/> First name:  [" + HttpUtility.HtmlEncode(t.fname) + "]  <br/>Last name:  [" + HttpUtility.HtmlEncode(t.lname) + "]  <br/>Email:  [" + HttpUtility.HtmlEncode(t.email) + "]<br/>  Role:  [" + t.Role.name + "]";
+                User t = db.Users.SingleOrDefault(x => x.username.Equals(uname));
+                display = "User1:  [" + HttpUtility.HtmlEncode(t.username) + "] <br/> First name:  [" + HttpUtility.HtmlEncode(t.fname) + "]  <br/>Last name:  [" + HttpUtility.HtmlEncode(t.lname) + "]  <br/>Email:  [" + HttpUtility.HtmlEncode(t.email) + "]<br/>  Role:  [" + t.Role.name + "]";
             }
             catch
             {
-                u = "[Record not Found]";
+                display = "[Record not Found]";
             }
 
-            return u;
+            return display;
         }
 
         //
@@ -183,9 +183,9 @@ namespace MvcApplication1.Models
         // update_Confirm, is the function called before updating takes place, this will confirm what user will be updated
 
 
-        public User update_Confirm(int i)
+        public User update_Confirm(int id)
         {
-            User user = db.Users.SingleOrDefault(x => x.Id == i);
+            User user = db.Users.SingleOrDefault(x => x.Id == id);
             return user;
         }
 

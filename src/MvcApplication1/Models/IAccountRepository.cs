@@ -9,13 +9,13 @@ namespace MvcApplication1.Models
         void create_Account(string uname, string pass, string fname, string lname, string email, int rid);
         string validate(string uname, string pass);
 
-        bool delete_Account(string s);
+        bool delete_Account(string uname);
 
-        string search_Account(string s);
+        string search_Account(string uname);
 
         List<User> return_List();
 
-        User update_Confirm(int i);
+        User update_Confirm(int id);
 
         void update_Account(User u);
     }
